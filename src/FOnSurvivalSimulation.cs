@@ -1,4 +1,4 @@
-using FOnSurvival;
+using static FOnSurvival;
 using System;
 using System.Collections;
 using UnityEngine;
@@ -15,14 +15,14 @@ public class FOnSurvivalSimulation : MonoBehaviour
         int uselessItemCollectNumber = 0;
         int ownCompetitorScore = 0;
         int ownRankScore = 0;
-        startCallback(new SurvivalStartInformation() { RandomSeed = 1 });
+        startCallback(new SurvivalStartInformation() { prepareTime = 1 });
 
         //register the events
         pushPlayerScore = (playerCollectItem) =>
         {
-            getPlayerScore += playerCollectItem.AddingScore;
-            uselessItemCollectNumber += (playerCollectItem.IsHeadshot) ? 1 : 0;
-            Debug.Log("Push to server: add " + playerCollectItem.AddingScore + " score point" +" and isHeadshot="+ playerCollectItem.IsHeadshot);
+            getPlayerScore += playerCollectItem.addtionalScore;
+            uselessItemCollectNumber += (playerCollectItem.isHeadShot) ? 1 : 0;
+            Debug.Log("Push to server: add " + playerCollectItem.addtionalScore + " score point" +" and isHeadshot="+ playerCollectItem.isHeadShot);
         };
 
         //main logic
@@ -30,7 +30,7 @@ public class FOnSurvivalSimulation : MonoBehaviour
             delay(() =>
             {
                 ownCompetitorScore += 1;
-                fetchCompetitorScore(new CompetitorScoreInformation() { CompetitorScore = ownCompetitorScore, PlayerScore = ownRankScore });
+                fetchCompetitorScore(new CompetitorScoreInformation() { score = ownCompetitorScore, comboPoint = ownRankScore });
             },i);
         }
 
@@ -38,10 +38,10 @@ public class FOnSurvivalSimulation : MonoBehaviour
         playerDead = () => {
 
             Debug.Log("Player dead");
-            playerFinish(new SurvivalFinishInformation() { Win = false, PlayerScore = getPlayerScore, UselessItemCollectNumber = uselessItemCollectNumber, CompetitorScore = ownCompetitorScore,RankScore = ownRankScore });
+            playerFinish(new SurvivalFinishInformation() { win = false, playerScore = getPlayerScore, playerComboKills = uselessItemCollectNumber, competitorScore = ownCompetitorScore,rank = ownRankScore });
             stopAllConnection();
         };
-        delay(() => { playerFinish(new SurvivalFinishInformation() { Win = true, PlayerScore = getPlayerScore, UselessItemCollectNumber = uselessItemCollectNumber, CompetitorScore = ownCompetitorScore,RankScore=ownRankScore }); stopAllConnection(); }
+        delay(() => { playerFinish(new SurvivalFinishInformation() { win = true, playerScore = getPlayerScore, playerComboKills = uselessItemCollectNumber, competitorScore = ownCompetitorScore,rank=ownRankScore }); stopAllConnection(); }
         , 60);
         eventExit = () =>
         {

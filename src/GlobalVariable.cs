@@ -9,6 +9,7 @@ public class GlobalVariable{
 	public static string AD_IMAGE_FINISH_BACKEND = "/YOUR_NETWORK_CODE/YOUR_AD_GROUP/YOUR_FINISH_AD_UNIT";
 
 	public static string CROSS_APP_NETWORK_ID = "YOUR_CROSS_APP_NETWORK_ID";
+	public static string unityAdID = "YOUR_UNITY_ADS_GAME_ID";
 
 
 	public static float DEFAULT_PLAY_TIME = 30.0f;

@@ -65,7 +65,7 @@ public class ShopItemPackageController : MonoBehaviour
 			}
 		};
 		//Get package information
-		int _price = ShopPackageFunction.shopPackages[packageID].price.getValue();
+		float _price = ShopPackageFunction.shopPackages[packageID].price.getValue();
 		GlobalFunction.purchaseItemsPackage(_price, _action);
 	}
 }

@@ -39,6 +39,8 @@ public class SuperDamageGuideController : MonoBehaviour
 		dragConsoleController = FindObjectOfType<DragConsoleController>();
 		ondraged = (a, b, c) => {if(!superDamageGuideView.gameObject.activeInHierarchy)onGuideCompleted.Invoke();};
 		dragConsoleController.onShootable.AddListener(ondraged);
+		onAction = () => superDamageGuideView.gameObject.SetActive(false);
+		closeTouch.onClicked.AddListener(onAction);
 		superDamageGuideView.gameObject.SetActive(true);
 	}
 
@@ -66,6 +68,7 @@ public class SuperDamageGuideController : MonoBehaviour
 	void OnDisable()
 	{
 		dragConsoleController.onShootable.RemoveListener(ondraged);
+		closeTouch.onClicked.RemoveListener(onAction);
 		enableAutomaticStickman();
 		foreach (ItemSpawnController _itemSpawnedController in itemSpawnedControllers)
 		{

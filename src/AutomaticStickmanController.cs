@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// A stickman that the automatic spawner sends.
+public class AutomaticStickmanController : MonoBehaviour
+{
+}

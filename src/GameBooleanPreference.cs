@@ -1,0 +1,6 @@
+public class GameBooleanPreference : GamePreference<bool>
+{
+	public GameBooleanPreference(string key, bool defaultValue) : base(key, defaultValue)
+	{
+	}
+}

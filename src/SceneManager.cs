@@ -1,0 +1,7 @@
+public static class SceneManager
+{
+	public static void playingScene()
+	{
+		UnityEngine.SceneManagement.SceneManager.LoadScene("PlayingScene");
+	}
+}

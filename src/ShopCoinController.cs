@@ -1,0 +1,7 @@
+public class ShopCoinController : CoinController
+{
+	public void updateCoinUI(float time, int delay)
+	{
+		updateUI(delay, time);
+	}
+}
