@@ -8,6 +8,8 @@ public class CoinController : MonoBehaviour
 
 	public void updateUI(float delay, float time)
 	{
+		if(shownCoin == GamePref.getCoin())
+			return;
 		Text coinText = GetComponent<Text>();
 		int fromCoin = shownCoin;
 		shownCoin = GamePref.getCoin();

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -37,4 +38,26 @@ public abstract class GameTest : IDisposable
         rectTransform.sizeDelta = new Vector2(width, height);
         return rectTransform;
     }
+
+    // A shop package view, as the shop holds it, with its Buy button at (buyX, 100), 80 x 40.
+    protected static ShopItemPackageController packageView(int id, float buyX = 0)
+    {
+        var root = new GameObject("Package");
+        root.SetActive(false);
+        var view = root.AddComponent<ShopItemPackageController>();
+        view.packageID = id;
+        child(root, "Title").AddComponent<Text>();
+        var content = child(root, "Content");
+        child(content, "Image").AddComponent<Image>();
+        child(content, "Sale").AddComponent<Text>();
+        var buy = child(root, "Buy");
+        buy.AddComponent<Text>();
+        rect(buy, buyX, 100, 80, 40);
+        buy.AddComponent<ButtonLurchController>();
+        root.SetActive(true);
+        Host.frame();
+        return view;
+    }
+
+    protected static string text(Component view, string path) => view.transform.Find(path).GetComponent<Text>().text;
 }
