@@ -44,7 +44,7 @@ namespace UnityEngine
         }
 
         static IEnumerable<FieldInfo> serialized(Type type) =>
-            type.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => !f.IsNotSerialized);
+            type.GetFields(BindingFlags.Instance | BindingFlags.Public).Where(f => !f.IsDefined(typeof(NonSerializedAttribute)));
 
         internal static void replaceTransform(GameObject go, Transform transform)
         {
