@@ -92,6 +92,12 @@ namespace UnityEngine
                 send(behaviour, "OnEnable");
         }
 
+        static void disable(MonoBehaviour behaviour)
+        {
+            stop(behaviour);
+            send(behaviour, "OnDisable");
+        }
+
         static IEnumerable<GameObject> switched(GameObject go) =>
             new[] { go }.Concat(go.transform.children.ToList().Where(c => c.gameObject.activeSelfValue).SelectMany(c => switched(c.gameObject)));
 
@@ -109,10 +115,7 @@ namespace UnityEngine
                     if (now && g.activeInHierarchy)
                         enable(behaviour);
                     else if (!now)
-                    {
-                        stop(behaviour);
-                        send(behaviour, "OnDisable");
-                    }
+                        disable(behaviour);
                 }
         }
 
@@ -162,10 +165,7 @@ namespace UnityEngine
             else if (o is Component component)
             {
                 if (component is MonoBehaviour behaviour && behaviour.gameObject.activeInHierarchy)
-                {
-                    stop(behaviour);
-                    send(behaviour, "OnDisable");
-                }
+                    disable(behaviour);
                 component.gameObject.components.Remove(component);
                 component.destroyed = true;
             }
@@ -292,22 +292,19 @@ namespace UnityEngine
 
         static bool live(MonoBehaviour behaviour) => !behaviour.destroyed && behaviour.gameObject.activeInHierarchy;
 
-        static List<MonoBehaviour> behaviours() =>
-            roots.ToList().SelectMany(r => tree(r, true)).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
-
         internal static void frame(float deltaTime)
         {
             Time.frameCount++;
             Time.deltaTime = deltaTime * Time.timeScale;
             time += Time.deltaTime;
             inFrame = true;
-            foreach (MonoBehaviour behaviour in behaviours())
+            foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>())
                 if (!behaviour.started && live(behaviour))
                 {
                     behaviour.started = true;
                     send(behaviour, "Start");
                 }
-            foreach (MonoBehaviour behaviour in behaviours())
+            foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>())
                 if (behaviour.started && live(behaviour))
                     send(behaviour, "Update");
             // A small margin keeps a wait of whole frames from slipping a frame on rounding.
