@@ -28,7 +28,7 @@ public class AdManager : MonoBehaviour {
     private void Awake(){
         // A copy in a later scene destroys itself so the first instance, which owns the pending
         // callbacks, stays alive.
-        if (_instance){
+        if (_instance && _instance != this){
             Destroy(gameObject);
         }else{
             _instance = this;

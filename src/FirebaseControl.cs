@@ -1,6 +1,7 @@
 using GoogleMobileAds.Api;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Threading.Tasks;
 using UnityEngine;
 using Firebase;
@@ -214,19 +215,19 @@ public class FirebaseControl : MonoBehaviour
                                 {
                                     try
                                     {
-                                        // float.Parse follows the device culture's decimal
-                                        // separator. Any throw, including a null handler, is
+                                        // Prices take a dot as decimal separator whatever the
+                                        // device culture. Any throw, including a null handler, is
                                         // dropped and no pack prices are sent.
                                         GlobalCoinFunction.returnfloatValue(new float[] {
-                                      float.Parse(result.StringValue.Split(':')[0]),
-                                      float.Parse(result.StringValue.Split(':')[1]),
-                                      float.Parse(result.StringValue.Split(':')[2]),
-                                      float.Parse(result.StringValue.Split(':')[3]),
-                                      float.Parse(result.StringValue.Split(':')[4]),
-                                      float.Parse(result.StringValue.Split(':')[5]),
-                                      float.Parse(result.StringValue.Split(':')[6]),
-                                      float.Parse(result.StringValue.Split(':')[7]),
-                                      float.Parse(result.StringValue.Split(':')[8]),
+                                      float.Parse(result.StringValue.Split(':')[0], CultureInfo.InvariantCulture),
+                                      float.Parse(result.StringValue.Split(':')[1], CultureInfo.InvariantCulture),
+                                      float.Parse(result.StringValue.Split(':')[2], CultureInfo.InvariantCulture),
+                                      float.Parse(result.StringValue.Split(':')[3], CultureInfo.InvariantCulture),
+                                      float.Parse(result.StringValue.Split(':')[4], CultureInfo.InvariantCulture),
+                                      float.Parse(result.StringValue.Split(':')[5], CultureInfo.InvariantCulture),
+                                      float.Parse(result.StringValue.Split(':')[6], CultureInfo.InvariantCulture),
+                                      float.Parse(result.StringValue.Split(':')[7], CultureInfo.InvariantCulture),
+                                      float.Parse(result.StringValue.Split(':')[8], CultureInfo.InvariantCulture),
                                         });
                                     }
                                     catch (Exception e)

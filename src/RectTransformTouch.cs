@@ -21,8 +21,10 @@ public class RectTransformTouch : MonoBehaviour
 		{
 			Vector2 _worldClickedPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 			if(rect.rect.Contains(transform.InverseTransformPoint(_worldClickedPoint)))
+			{
 				onTouchDown.Invoke();
-			isTouching = true;
+				isTouching = true;
+			}
 		}
 
 		if(Input.GetMouseButtonUp(0) && isTouching)

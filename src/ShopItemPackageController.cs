@@ -9,12 +9,18 @@ public class ShopItemPackageController : MonoBehaviour
 	public int packageID;
 	public UnityEvent onBought;
 	ShopItemPackagesPref.ItemPackageInfo info => ShopItemPackagesPref.itemPackages[packageID];
+	Action onUpdatePackageSale;
 	void Awake()
 	{
-		ShopPackageFunction.onUpdatePackageSale += () => {
+		onUpdatePackageSale = () => {
 			if(this != null && gameObject.activeInHierarchy)
 				UpdateView();
 		};
+		ShopPackageFunction.onUpdatePackageSale += onUpdatePackageSale;
+	}
+	void OnDestroy()
+	{
+		ShopPackageFunction.onUpdatePackageSale -= onUpdatePackageSale;
 	}
 	void OnEnable()
 	{

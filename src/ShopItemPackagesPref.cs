@@ -66,7 +66,7 @@ public static class ShopItemPackagesPref
 			name = "Pakage_4kCoin10Health15SuperDamage",
 			title = GameLanguage.getText("PackageItemAndCoin") + " 1",
 			detailText = "Combo: 4000 Coins + 10 Health item + 15 Superdamage item",
-			detailImageNames = new string[3]{"Pack10HealthItem", "PackCoinItem", "Pack15HealthItem"}
+			detailImageNames = new string[3]{"Pack10HealthItem", "PackCoinItem", "Pack15SuperDamageItem"}
 		},
 		new ItemPackageInfo() {
 			name = "Pakage_4kCoin15SuperDamage15Shield",

@@ -32,6 +32,26 @@ public class AdTests : GameTest
         Assert.Single(logs, "Advertisement initialized with game id " + GlobalVariable.unityAdID);
     }
 
+    // A script of the same scene that reads AdManager.Instance in its Awake, before the manager's own.
+    class EarlyAdReader : MonoBehaviour
+    {
+        void Awake() => _ = AdManager.Instance;
+    }
+
+    [Fact]
+    public void anEarlyReaderKeepsTheOnlyAdManager()
+    {
+        var scene = new GameObject("Scene");
+        scene.SetActive(false);
+        child(scene, "Reader").AddComponent<EarlyAdReader>();
+        child(scene, "AdManager").AddComponent<AdManager>();
+        scene.SetActive(true);
+        Host.frame();
+        GlobalFunction.saveMeRequest(call("reward"), call("failed"));
+        Host.frame();
+        Assert.Equal(new[] { "reward" }, calls);
+    }
+
     [Fact]
     public void saveMeRewardsAFinishedAdAndFailsTheOthers()
     {

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using UnityEngine;
@@ -49,6 +50,22 @@ public class RemoteConfigTests : GameTest
         Assert.Contains("Analytics collection enabled: True", logs);
         Assert.Contains("Analytics user property runarcherfightandroid: Google", logs);
         Assert.Contains("Analytics user id: archer_user_android", logs);
+    }
+
+    [Fact]
+    public void packPricesReadTheSameWhereTheDecimalSeparatorIsAComma()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            fetch(values("10", prices, coins));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+        Assert.Equal(2.5f, ShopPackageFunction.shopPackages[1].price.getValue());
     }
 
     [Fact]

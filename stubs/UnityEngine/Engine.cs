@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: the part the engine plays around the game's scripts. It keeps the scene's
 // objects and sends the lifecycle messages (Awake and OnEnable once an object is active in the hierarchy,
-// Start before its first Update, OnDisable; private methods and those a base class declares count), runs
-// coroutines, destroys, copies objects and loads scenes. Host.cs drives its frames.
+// Start before its first Update, OnDisable, OnDestroy once awoken; private methods and those a base class
+// declares count), runs coroutines, destroys, copies objects and loads scenes. Host.cs drives its frames.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -159,13 +159,22 @@ namespace UnityEngine
                 else
                     roots.Remove(go);
                 foreach (GameObject g in tree(go, false))
-                    foreach (Component c in g.components)
+                    foreach (Component c in g.components.ToList())
+                    {
+                        if (c is MonoBehaviour behaviour && behaviour.awoken)
+                            send(behaviour, "OnDestroy");
                         g.destroyed = c.destroyed = true;
+                    }
             }
             else if (o is Component component)
             {
-                if (component is MonoBehaviour behaviour && behaviour.gameObject.activeInHierarchy)
-                    disable(behaviour);
+                if (component is MonoBehaviour behaviour)
+                {
+                    if (behaviour.gameObject.activeInHierarchy)
+                        disable(behaviour);
+                    if (behaviour.awoken)
+                        send(behaviour, "OnDestroy");
+                }
                 component.gameObject.components.Remove(component);
                 component.destroyed = true;
             }
