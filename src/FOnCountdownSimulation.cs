@@ -11,8 +11,6 @@ public class FOnCountdownSimulation : MonoBehaviour
 
     public void _StartGame(System.Action<FOnCountdown.CountdownStartInformation> _StartGame, ref System.Action<FOnCountdown.PlayerAddScoreInformation> PlayerAddScore, System.Action<FOnCountdown.CompetitorScoreInformation> CompetitorScore, ref System.Action ExitCountdown, System.Action<FOnCountdown.CountdownFinishInformation> CountdownFinish, ref System.Action CheatDetect, System.Action CancelWaitingResult)
     {
-        var competitorScore = CompetitorScore;
-        var countdownFinish = CountdownFinish;
         _StartGame.Invoke(new FOnCountdown.CountdownStartInformation()
         {
             prepareTime = 1f
@@ -39,7 +37,7 @@ public class FOnCountdownSimulation : MonoBehaviour
             this.delay(() =>
             {
                 comboKillCount++;
-                competitorScore.Invoke(new FOnCountdown.CompetitorScoreInformation()
+                CompetitorScore.Invoke(new FOnCountdown.CompetitorScoreInformation()
                 {
                     score = comboKillCount
                 });
@@ -49,7 +47,7 @@ public class FOnCountdownSimulation : MonoBehaviour
         ExitCountdown = () =>
         {
             Debug.Log("Push to server: Countdown completed");
-            countdownFinish.Invoke(new FOnCountdown.CountdownFinishInformation()
+            CountdownFinish.Invoke(new FOnCountdown.CountdownFinishInformation()
             {
                 playerTotalScore = playerTotalScore,
                 headshots = headShots,

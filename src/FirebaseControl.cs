@@ -71,7 +71,7 @@ public class FirebaseControl : MonoBehaviour
     }
     public void FetchData()
     {
-        System.Collections.Generic.Dictionary<string, object> defaults = new System.Collections.Generic.Dictionary<string, object>();
+        Dictionary<string, object> defaults = new Dictionary<string, object>();
         defaults.Add("packsale", string.Empty);
         defaults.Add("inappproduct", string.Empty);
         defaults.Add("inapppack", string.Empty);
@@ -80,7 +80,7 @@ public class FirebaseControl : MonoBehaviour
         FirebaseRemoteConfig.SetDefaults(defaults);
 
         Debug.Log("Fetching data...");
-        System.Threading.Tasks.Task fetchTask = FirebaseRemoteConfig.FetchAsync(
+        Task fetchTask = FirebaseRemoteConfig.FetchAsync(
             TimeSpan.Zero);
         fetchTask.ContinueWith(FetchComplete);
     }

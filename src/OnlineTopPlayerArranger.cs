@@ -106,11 +106,10 @@ public class OnlineTopPlayerArranger : MonoBehaviour
         scroller.verticalNormalizedPosition = 1 - contentMove;
     }
 
-    public void AnimateArrange(int fromIndex, int toRank, int exceptedIndex, float moveSpeed, float delay)
+    public void AnimateArrange(int fromIndex, int fromRank, int exceptedIndex, float moveSpeed, float delay)
     {
         // Calculate new index
         FOnTopPlayer.PlayerInformation playerInformation = playersInformation.playersInformation[fromIndex];
-        int fromRank = toRank;
         int toIndex = playersInformation.playersInformation.OrderBy(p => p == playerInformation ? fromRank : p.rank).ToList().IndexOf(playerInformation);
         if (exceptedIndex >= 0 && playersInformation.playersInformation[exceptedIndex].rank == fromRank)
         {

@@ -35,15 +35,13 @@ public class OnlineTopPlayerItemController : MonoBehaviour
 
     public void animateRank(int value, float time, float delay)
     {
-        int expectedValue = value;
-        float expectedTime = time;
-        number.text = "#" + expectedValue;
+        number.text = "#" + value;
         StartCoroutine(UniGOFunc.delayCoroutine(() =>
         {
             TweenAction.addTweenAction(gameObject, (float t) =>
             {
                 number.text = "#" + Mathf.RoundToInt(t);
-            }, new Vector2(expectedValue, info.rank), expectedTime, null);
+            }, new Vector2(value, info.rank), time, null);
         }, delay));
     }
 }

@@ -45,7 +45,7 @@ public class RateMeController : MonoBehaviour
 		if(getRateMeCount() >= rewardRateMeCount)
 		{
 			addRateMeCount(-getRateMeCount());
-			RateMeController rateMeController = Instantiate(Resources.Load<RateMeController>("Rate Me"), UniGOFunc.uppderCanvas().transform, false);
+			Instantiate(Resources.Load<RateMeController>("Rate Me"), UniGOFunc.uppderCanvas().transform, false);
 		}
 		else
 			addRateMeCount(1);
