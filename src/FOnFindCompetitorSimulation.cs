@@ -26,14 +26,14 @@ public class FOnFindCompetitorSimulation : MonoBehaviour
             stopAllConnection();
         };
 
-        int requestId = 6572;
+        int competitorCoin = 6572;
 
         delay(() =>
         {
             onFoundCompetitor.Invoke(new FOnFindCompetitor.PairedInformation()
             {
                 opponentName = "Donaln Trump",
-                betCoin = getBetcoin(_findInformation.betType, coin, requestId)
+                betCoin = getBetcoin(_findInformation.betType, coin, competitorCoin)
             });
 
             stopAllConnection();
@@ -69,8 +69,8 @@ public class FOnFindCompetitorSimulation : MonoBehaviour
 
     public static void findCompetitor(FOnFindCompetitor.FindCompetitorInformation _findInformation, Action<FOnFindCompetitor.PairedInformation> onFoundCompetitor, Action onFailToFind, ref Action onCancelWaiting)
     {
-        FOnFindCompetitorSimulation countdownSimulation = new GameObject("Tim nguoi choi").AddComponent<FOnFindCompetitorSimulation>();
-        DontDestroyOnLoad(countdownSimulation.gameObject);
-        countdownSimulation._findCompetitor(_findInformation, onFoundCompetitor, onFailToFind, ref onCancelWaiting);
+        FOnFindCompetitorSimulation findSimulation = new GameObject("Tim nguoi choi").AddComponent<FOnFindCompetitorSimulation>();
+        DontDestroyOnLoad(findSimulation.gameObject);
+        findSimulation._findCompetitor(_findInformation, onFoundCompetitor, onFailToFind, ref onCancelWaiting);
     }
 }

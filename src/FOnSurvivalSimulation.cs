@@ -11,18 +11,18 @@ public class FOnSurvivalSimulation : MonoBehaviour
     }
     public void _StartGame(Action<SurvivalStartInformation> startCallback, ref Action<PlayerAddScoreInformation> pushPlayerScore, Action<CompetitorScoreInformation> fetchCompetitorScore, ref Action playerDead, Action<SurvivalFinishInformation> playerFinish, ref Action eventExit, Action eventLogout)
     {
-        int getPlayerScore = 0;
-        int uselessItemCollectNumber = 0;
+        int playerScore = 0;
+        int headShots = 0;
         int ownCompetitorScore = 0;
         int ownRankScore = 0;
         startCallback(new SurvivalStartInformation() { prepareTime = 1 });
 
         //register the events
-        pushPlayerScore = (playerCollectItem) =>
+        pushPlayerScore = (addInformation) =>
         {
-            getPlayerScore += playerCollectItem.addtionalScore;
-            uselessItemCollectNumber += (playerCollectItem.isHeadShot) ? 1 : 0;
-            Debug.Log("Push to server: add " + playerCollectItem.addtionalScore + " score point" +" and isHeadshot="+ playerCollectItem.isHeadShot);
+            playerScore += addInformation.addtionalScore;
+            headShots += (addInformation.isHeadShot) ? 1 : 0;
+            Debug.Log("Push to server: add " + addInformation.addtionalScore + " score point" +" and isHeadshot="+ addInformation.isHeadShot);
         };
 
         //main logic
@@ -38,10 +38,10 @@ public class FOnSurvivalSimulation : MonoBehaviour
         playerDead = () => {
 
             Debug.Log("Player dead");
-            playerFinish(new SurvivalFinishInformation() { win = false, playerScore = getPlayerScore, playerComboKills = uselessItemCollectNumber, competitorScore = ownCompetitorScore,rank = ownRankScore });
+            playerFinish(new SurvivalFinishInformation() { win = false, playerScore = playerScore, playerComboKills = headShots, competitorScore = ownCompetitorScore,rank = ownRankScore });
             stopAllConnection();
         };
-        delay(() => { playerFinish(new SurvivalFinishInformation() { win = true, playerScore = getPlayerScore, playerComboKills = uselessItemCollectNumber, competitorScore = ownCompetitorScore,rank=ownRankScore }); stopAllConnection(); }
+        delay(() => { playerFinish(new SurvivalFinishInformation() { win = true, playerScore = playerScore, playerComboKills = headShots, competitorScore = ownCompetitorScore,rank=ownRankScore }); stopAllConnection(); }
         , 60);
         eventExit = () =>
         {

@@ -112,7 +112,7 @@ public class FirebaseControl : MonoBehaviour
                 {
                     {
                         int[] array = null;
-                        bool isReadyToFloatParse = true;
+                        bool isSaleParsed = true;
                         // Key order does not matter: the sale array is only applied after the
                         // loop.
                         var enumerator = FirebaseRemoteConfig.Keys.GetEnumerator();
@@ -135,7 +135,7 @@ public class FirebaseControl : MonoBehaviour
                                 catch (Exception e)
                                 {
                                     // One non-integer part discards the whole sale list.
-                                    isReadyToFloatParse = false;
+                                    isSaleParsed = false;
                                 }
                             }
                             else if (enumerator.Current.Equals("inappproduct"))
@@ -238,7 +238,7 @@ public class FirebaseControl : MonoBehaviour
                             }
                         }
                         // Sent only when every part parsed and at least one value exists.
-                        if (array != null && array.Length > 0 && isReadyToFloatParse)
+                        if (array != null && array.Length > 0 && isSaleParsed)
                         {
                             GlobalFunction.returnsaleValue(array);
                         }

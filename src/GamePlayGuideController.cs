@@ -53,11 +53,11 @@ public class GamePlayGuideController : MonoBehaviour {
 		if(!GuidePref.isBoomGuideShow.getValue())
 		{
 			_isGuiding = true;
-			bool _guid = false;
+			bool _guideCompleted = false;
 			startBoomGuide(() => {
-				_guid = true;
+				_guideCompleted = true;
 			});
-			while(!_guid)
+			while(!_guideCompleted)
 				yield return new WaitForSeconds(0.1f);
 			if(PlayingSceneController.instance.playerAlive)
 				yield return new WaitForSeconds(1f);
@@ -69,12 +69,12 @@ public class GamePlayGuideController : MonoBehaviour {
 		if(!GuidePref.isSuperDamageGuideShow.getValue())
 		{
 			_isGuiding = true;
-			bool _guid = false;
+			bool _guideCompleted = false;
 			itemPanelButton.showPanel();
 			startSuperDamageGuide(() => {
-				_guid = true;
+				_guideCompleted = true;
 			});
-			while(!_guid) {
+			while(!_guideCompleted) {
 				yield return new WaitForSeconds(0.1f);
 			}
 			yield return new WaitForSeconds(0f);

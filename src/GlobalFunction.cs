@@ -80,9 +80,9 @@ public static class GlobalFunction
         PurchaseInappHandler.mInstance.Purchase(returnEvent, id);
     }
 
-    public static void saveMeRequest(UnityEvent a, UnityEvent adFailedEvent)
+    public static void saveMeRequest(UnityEvent rewardEvent, UnityEvent adFailedEvent)
     {
-        ShowAdmob.ShowAdChecker.ShowAd(a, adFailedEvent);
+        ShowAdmob.ShowAdChecker.ShowAd(rewardEvent, adFailedEvent);
     }
 
     public static void rateButton()
@@ -103,9 +103,9 @@ public static class GlobalFunction
     /// <summary>
     /// Goes through AdManager, so the callback gets true only after a finished ad.
     /// </summary>
-    public static void itemVideoRewardAds(System.Action a, System.Action<bool> action)
+    public static void itemVideoRewardAds(System.Action loadFunction, System.Action<bool> action)
     {
-        AdManager.Instance.ShowAd(a, action);
+        AdManager.Instance.ShowAd(loadFunction, action);
     }
     public static Action<int[]> returnsaleValue;
     public static void requestSale(Action<int[]> action)

@@ -33,10 +33,10 @@ public class OnlineTopPlayerController : MonoBehaviour
         yield return new WaitForEndOfFrame();
 
         FOnTopPlayer.setPlayerList(result);
-        int oldRank = arranger.playersInformation == null ? -1 : arranger.playersInformation.playerIndex;
+        int oldIndex = arranger.playersInformation == null ? -1 : arranger.playersInformation.playerIndex;
         int fromRank = arranger.playersInformation != null ? arranger.playersInformation.playersInformation[arranger.playersInformation.playerIndex].rank : -1;
         arranger.setView(result);
         animator.SetBool("show", true);
-        arranger.AnimateArrange(result.playerIndex, fromRank >= 0 ? fromRank : result.playerIndex, oldRank, 155, 0);
+        arranger.AnimateArrange(result.playerIndex, fromRank >= 0 ? fromRank : result.playerIndex, oldIndex, 155, 0);
     }
 }

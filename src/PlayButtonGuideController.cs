@@ -9,7 +9,7 @@ public class PlayButtonGuideController : MonoBehaviour
 	public UnityEvent onGuideCompleted;
 
 	ItemSpawnController[] itemSpawnedControllers;
-	UnityAction panelandgoAction = () => {};
+	UnityAction touchDownAction = () => {};
 
 
 	void Start ()
@@ -19,16 +19,16 @@ public class PlayButtonGuideController : MonoBehaviour
 	
 	void OnEnable()
 	{
-		panelandgoAction = () => {
+		touchDownAction = () => {
 			onGuideCompleted.Invoke();
-			playTouchGuideButton.onTouchDown.RemoveListener(panelandgoAction);
+			playTouchGuideButton.onTouchDown.RemoveListener(touchDownAction);
 		};
-		playTouchGuideButton.onTouchDown.AddListener(panelandgoAction);
+		playTouchGuideButton.onTouchDown.AddListener(touchDownAction);
 		playTouchGuideView.gameObject.SetActive(true);
 	}
 
 	void OnDisable()
 	{
-		playTouchGuideButton.onTouchDown.RemoveListener(panelandgoAction);
+		playTouchGuideButton.onTouchDown.RemoveListener(touchDownAction);
 	}
 }

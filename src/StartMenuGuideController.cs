@@ -19,11 +19,11 @@ public class StartMenuGuideController : MonoBehaviour
 		yield return new WaitForSeconds(0f);
 		if(!GuidePref.isStartGuideShow.getValue())
 		{
-			bool val = false;
+			bool _guideCompleted = false;
 			startPlayButtonGuide(() => {
-				val = true;
+				_guideCompleted = true;
 			});
-			while (!val)
+			while (!_guideCompleted)
 				yield return new WaitForSeconds(0.1f);
 			yield return new WaitForSeconds(0f);
 		}
